@@ -1,0 +1,9 @@
+namespace CuteProxyClient.DTO
+{
+    public enum ProxyAnonymity
+    {
+        ANONYMOUS,
+        HIGHLY_ANONYMOUS,
+        TRANSPARENT
+    }
+}

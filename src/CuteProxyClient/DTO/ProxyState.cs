@@ -1,0 +1,9 @@
+namespace CuteProxyClient.DTO
+{
+    public enum ProxyState
+    {
+        STATE_UNKNOWN,
+        STATE_AVAILABLE,
+        STATE_UNAVAILABLE
+    }
+}

@@ -1,0 +1,9 @@
+namespace CuteProxyClient.DTO
+{
+    public enum ProxyType
+    {
+        HTTP,
+        ONLINE,
+        CODEEN
+    }
+}

@@ -1,0 +1,9 @@
+using CuteProxyClient.DTO;
+
+namespace CuteProxyClient.Service
+{
+    public interface IUserService
+    {
+        UserValidationResult ValidateRegisterUser(UserInfo user);
+    }
+}

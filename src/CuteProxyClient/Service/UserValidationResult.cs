@@ -1,0 +1,14 @@
+namespace CuteProxyClient.Service
+{
+    public enum UserValidationResult
+    {
+        RESULT_SUCCESS,
+        RESULT_USER_NOT_REGISTER,
+        RESULT_USER_PASSWORD_NOT_MATCH,
+        RESULT_USER_NOT_ACTIVATED,
+        RESULT_NOT_SUBSCRIBE_SERVICE,
+        RESULT_SUBSCRIBED_SERVICE_EXPIRE,
+        RESULT_SERVER_MYSQL_CANNOT_CONNECT,
+        RESULT_SERVER_MYSQL_UNKNOWN_ERROR
+    }
+}

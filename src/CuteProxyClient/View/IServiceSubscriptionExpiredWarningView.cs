@@ -1,0 +1,9 @@
+using System.Windows.Forms;
+
+namespace CuteProxyClient.View
+{
+    public interface IServiceSubscriptionExpiredWarningView
+    {
+        DialogResult ShowDialog();
+    }
+}
