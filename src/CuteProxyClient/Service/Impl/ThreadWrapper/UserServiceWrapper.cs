@@ -32,7 +32,8 @@ namespace CuteProxyClient.Service.Impl.ThreadWrapper
         }
 
         /// <summary>
-        /// Callers read ValidationResult afterwards. If the RPC fails, it keeps its previous value.
+        /// Callers read ValidationResult afterwards. If the RPC fails, the subscription is not
+        /// confirmed: it is RESULT_NOT_SUBSCRIBE_SERVICE, with no further dialog.
         /// </summary>
         public void validate()
         {
@@ -53,12 +54,12 @@ namespace CuteProxyClient.Service.Impl.ThreadWrapper
             catch (RPCException exception)
             {
                 _logger.Fatal("RPC exception occur when validating user", exception);
+                _userValidationResult = UserValidationResult.RESULT_NOT_SUBSCRIBE_SERVICE;
                 //show message and exit
                 RPCExceptionWarningView warningView = new RPCExceptionWarningView();
                 warningView.ShowDialog();
-                // Application.Exit returns control, so validate still returns normally after the
-                // dialog closes.
-                System.Windows.Forms.Application.Exit();
+                // The caller ends the program on this result; Application.Exit from this thread
+                // would close the caller's windows under it, and hangs under Mono.
             }
         }
     }

@@ -4,7 +4,7 @@ namespace CuteProxyClient.View.Impl.WarningView
     {
         public RPCExceptionWarningView()
             : base("Cannot Reach The Server", "Warning",
-                "The CuteProxy server cannot be reached, so CuteProxy will close.\nPlease check your network connection and start it again.")
+                "The CuteProxy server cannot be reached, so CuteProxy closes.\nPlease check your network connection, then start again.")
         {
         }
     }
