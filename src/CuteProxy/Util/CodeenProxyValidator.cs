@@ -40,7 +40,7 @@ namespace CuteProxy.Util
                 tcpClient.Connect(arrayStr[0], int.Parse(arrayStr[1]));
                 tcpClient.Close();
                 DateTime endTime = DateTime.Now;
-                proxyInfo.ResponseTime = endTime.CompareTo(startTime);
+                proxyInfo.ResponseTime = (int)(endTime - startTime).TotalMilliseconds;
                 Console.WriteLine("Successfully");
                 proxyInfo.ProxyState = ProxyState.STATE_AVAILABLE;
                 checkProxyForm.increaseUsableProxyCounter();
