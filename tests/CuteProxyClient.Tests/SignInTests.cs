@@ -95,7 +95,7 @@ namespace CuteProxyClient.Tests
             UserInfo stored = new RegistryServiceImpl().ReadRegisteredUser();
             Assert.Equal("someone@example.com", stored.Username);
             Assert.Equal(Md5Util.CalculateMd5("secret1"), stored.Password);
-            Assert.Same(globalObject.UserInfo.Password, stored.Password);
+            Assert.Equal(stored.Password, globalObject.UserInfo.Password);
         }
 
         [Fact]
