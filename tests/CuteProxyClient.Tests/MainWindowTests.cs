@@ -1,8 +1,11 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
+using CuteProxy.Util;
 using CuteProxyClient.DTO;
 using CuteProxyClient.Presenter;
 using CuteProxyClient.Service.Impl;
@@ -122,6 +125,27 @@ namespace CuteProxyClient.Tests
             new HttpProxyValidator(null, proxy).ValidateProxy();
             Assert.Equal(ProxyState.STATE_UNAVAILABLE, proxy.ProxyState);
             Assert.False(proxy.NeedValidation);
+        }
+
+        [Fact]
+        public void CodeenResponseTimeIsTheConnectTime()
+        {
+            // A busy proxy: its accept queue holds one waiting client, so the check's first SYN is
+            // dropped and it connects on the resend, about a second later.
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start(0);
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            using (TcpClient waiting = new TcpClient("127.0.0.1", port))
+            using (CheckProxyForm form = new CheckProxyForm(null, new GlobalObject()))
+            {
+                IntPtr handle = form.Handle;
+                System.Threading.Tasks.Task.Delay(200).ContinueWith(t => listener.AcceptTcpClient());
+                CodeenProxyInfo proxy = new CodeenProxyInfo("http://127.0.0.1:" + port, "X", "XX");
+                new CodeenProxyValidator(form, proxy).ValidateProxy();
+                listener.Stop();
+                Assert.Equal(ProxyState.STATE_AVAILABLE, proxy.ProxyState);
+                Assert.InRange(proxy.ResponseTime.Value, 500, 5000);
+            }
         }
 
         private static void ClickHeader(DataGridView grid, string column)
