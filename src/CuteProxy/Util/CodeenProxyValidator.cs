@@ -48,6 +48,7 @@ namespace CuteProxy.Util
             catch(Exception e)
             {
                 Console.WriteLine(e.Message);
+                tcpClient.Close();
                 proxyInfo.ProxyState = ProxyState.STATE_UNAVAILABLE;                
             }
 

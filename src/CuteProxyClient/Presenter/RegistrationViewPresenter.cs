@@ -43,20 +43,20 @@ namespace CuteProxyClient.Presenter
             {
                 case FieldValidationResult.FIELD_EMPTY:
                     {
-                        Form messageView = new UsernameIsEmptyMessageView();
-                        messageView.ShowDialog();
+                        using (Form messageView = new UsernameIsEmptyMessageView())
+                            messageView.ShowDialog();
                         return;
                     }
                 case FieldValidationResult.FIELD_TOOLONG:
                     {
-                        Form messageView = new UsernameIsTooLongMessageView();
-                        messageView.ShowDialog();
+                        using (Form messageView = new UsernameIsTooLongMessageView())
+                            messageView.ShowDialog();
                         return;
                     }
                 case FieldValidationResult.FIELD_EMAIL_FORMAT:
                     {
-                        Form messageView = new EmailFormatIncorrectMessageView();
-                        messageView.ShowDialog();
+                        using (Form messageView = new EmailFormatIncorrectMessageView())
+                            messageView.ShowDialog();
                         return;
                     }
             }
@@ -67,26 +67,26 @@ namespace CuteProxyClient.Presenter
             {
                 case FieldValidationResult.FIELD_EMPTY:
                     {
-                        Form messageView = new PasswordIsEmptyMessageView();
-                        messageView.ShowDialog();
+                        using (Form messageView = new PasswordIsEmptyMessageView())
+                            messageView.ShowDialog();
                         return;
                     }
                 case FieldValidationResult.FIELD_TOOSHORT:
                     {
-                        Form messageView = new PasswordIsTooShortMessageView();
-                        messageView.ShowDialog();
+                        using (Form messageView = new PasswordIsTooShortMessageView())
+                            messageView.ShowDialog();
                         return;
                     }
                 case FieldValidationResult.FIELD_TOOLONG:
                     {
-                        Form messageView = new PasswordIsTooLongMessageView();
-                        messageView.ShowDialog();
+                        using (Form messageView = new PasswordIsTooLongMessageView())
+                            messageView.ShowDialog();
                         return;
                     }
                 case FieldValidationResult.FIELD_CONTAIN_SPECIAL_CHARS:
                     {
-                        Form messageView = new PasswordContainSpecialCharsMessageView();
-                        messageView.ShowDialog();
+                        using (Form messageView = new PasswordContainSpecialCharsMessageView())
+                            messageView.ShowDialog();
                         return;
                     }
             }
@@ -100,39 +100,39 @@ namespace CuteProxyClient.Presenter
             {
                 case CuteProxyClient.Service.UserValidationResult.RESULT_USER_NOT_REGISTER:
                     {
-                        Form messageView = new UserNotRegisteredMessageView();
-                        messageView.ShowDialog();
+                        using (Form messageView = new UserNotRegisteredMessageView())
+                            messageView.ShowDialog();
                         return;
                     }
                 case CuteProxyClient.Service.UserValidationResult.RESULT_USER_NOT_ACTIVATED:
                     {
-                        Form messageView = new UserNotActivatedMessageView();
-                        messageView.ShowDialog();
+                        using (Form messageView = new UserNotActivatedMessageView())
+                            messageView.ShowDialog();
                         return;
                     }
                 case CuteProxyClient.Service.UserValidationResult.RESULT_USER_PASSWORD_NOT_MATCH:
                     {
-                        Form messageView = new UsernamePasswordNotMatchWarningView();
-                        messageView.ShowDialog();
+                        using (Form messageView = new UsernamePasswordNotMatchWarningView())
+                            messageView.ShowDialog();
                         return;
                     }
                 case CuteProxyClient.Service.UserValidationResult.RESULT_NOT_SUBSCRIBE_SERVICE:
                     {
-                        Form messageView = new ServiceNotSubscribedMessageView();
-                        messageView.ShowDialog();
+                        using (Form messageView = new ServiceNotSubscribedMessageView())
+                            messageView.ShowDialog();
                         return;
                     }
                 case CuteProxyClient.Service.UserValidationResult.RESULT_SUBSCRIBED_SERVICE_EXPIRE:
                     {
-                        Form messageView = new ServiceSubscriptionExpireWarningView();
-                        messageView.ShowDialog();
+                        using (Form messageView = new ServiceSubscriptionExpireWarningView())
+                            messageView.ShowDialog();
                         return;
                     }
                 case CuteProxyClient.Service.UserValidationResult.RESULT_SERVER_MYSQL_CANNOT_CONNECT:
                 case CuteProxyClient.Service.UserValidationResult.RESULT_SERVER_MYSQL_UNKNOWN_ERROR:
                     {
-                        Form messageView = new RPCServerMySQLErrorWarningView();
-                        messageView.ShowDialog();
+                        using (Form messageView = new RPCServerMySQLErrorWarningView())
+                            messageView.ShowDialog();
                         return;
                     }
             }

@@ -39,6 +39,7 @@ namespace CuteProxyClient.Service.Impl
 
             key.SetValue("Username", userInfo.Username);
             key.SetValue("Password", userInfo.Password);
+            key.Close();
             _logger.Debug("Write user information successfully to registry");
         }
 
@@ -68,6 +69,7 @@ namespace CuteProxyClient.Service.Impl
                 return null;
             }
             Object obj = key.GetValue(keyName);
+            key.Close();
             if (obj == null)
             {
                 return null;
