@@ -66,7 +66,7 @@ namespace CuteProxyClient.Util
 
                 // Taken just before the request, so the time covers connecting, waiting and
                 // reading the whole body.
-                DateTime responseTime1 = DateTime.Now;
+                DateTime startTime = DateTime.Now;
 
                 using (WebResponse Response = RequestObj.GetResponse())
                 {
@@ -82,11 +82,11 @@ namespace CuteProxyClient.Util
                             this.proxyInfo.ProxyState = ProxyState.STATE_AVAILABLE;
 
 
-                            DateTime responseTime2 = DateTime.Now;
+                            DateTime endTime = DateTime.Now;
 
                             // For example, a start at 12:00:00.000 and an end at 12:00:00.350 give
                             // 350.
-                            this.proxyInfo.ResponseTime = (int)(responseTime2 - responseTime1).TotalMilliseconds;
+                            this.proxyInfo.ResponseTime = (int)(endTime - startTime).TotalMilliseconds;
 
 
                             // Incremented only on success; unavailable proxies leave the counter
