@@ -56,8 +56,7 @@ namespace CuteProxyClient.Service.Impl
             XPathDocument doc = new XPathDocument(CreateXmlReader(proxyXmlReader));
             XPathNavigator nav = doc.CreateNavigator();
 
-            String selectString = "/proxylist/proxy";
-            XPathNodeIterator it = nav.Select(selectString);
+            XPathNodeIterator it = nav.Select("/proxylist/proxy");
             while (it.MoveNext())
             {
                 XPathNavigator current = it.Current;
@@ -89,8 +88,7 @@ namespace CuteProxyClient.Service.Impl
                 XPathDocument doc = new XPathDocument(CreateXmlReader(proxyXmlReader));
                 XPathNavigator nav = doc.CreateNavigator();
 
-                String selectString = "/proxylist/proxy";
-                XPathNodeIterator it = nav.Select(selectString);
+                XPathNodeIterator it = nav.Select("/proxylist/proxy");
                 while (it.MoveNext())
                 {
                     XPathNavigator current = it.Current;
@@ -126,8 +124,7 @@ namespace CuteProxyClient.Service.Impl
                 XPathDocument doc = new XPathDocument(CreateXmlReader(proxyXmlReader));
                 XPathNavigator nav = doc.CreateNavigator();
 
-                String selectString = "/proxylist/proxy";
-                XPathNodeIterator it = nav.Select(selectString);
+                XPathNodeIterator it = nav.Select("/proxylist/proxy");
                 while (it.MoveNext())
                 {
                     XPathNavigator current = it.Current;
