@@ -62,7 +62,7 @@ namespace CuteProxyClient.Presenter
             }
             else
             {
-                this._logger.Info("Userstub is not null in the registry");
+                this._logger.Info("UserInfo is not null in the registry");
                 _splashView.StatusText = "Validating User Information ...";
 
                 UserValidationResult result;
@@ -136,8 +136,6 @@ namespace CuteProxyClient.Presenter
 
         private UserValidationResult ValidateUser(UserInfo userInfo)
         {
-            UserValidationResult result;
-
             Service.Impl.ThreadWrapper.UserServiceWrapper userServiceWrapper = new Service.Impl.ThreadWrapper.UserServiceWrapper(
                 this._userService, userInfo
             );
@@ -151,8 +149,7 @@ namespace CuteProxyClient.Presenter
                 Application.DoEvents();
             } while (!thread.Join(10));
 
-            result = userServiceWrapper.ValidationResult;
-            return result;
+            return userServiceWrapper.ValidationResult;
         }
 
         private System.Collections.ArrayList RetrieveHttpProxyList()
